@@ -1,0 +1,21 @@
+using JSAnalyse.Core;
+using JSAnalyse.Core.Parser;
+
+namespace JSAnalyse.Core.Analyser
+{
+    /// <summary>
+    /// Pairs an identifier with where it occurs. It is used for both declarations and calls.
+    /// </summary>
+    internal class CallDependencyInfo
+    {
+        public CallDependencyInfo(IdentifierInfo identfier, SourceLocation sourceLocation)
+        {
+            Identifier = identfier;
+            MemberSourceLocation = sourceLocation;
+        }
+
+        public SourceLocation MemberSourceLocation { get; set; }
+
+        public IdentifierInfo Identifier { get; set; }
+    }
+}
