@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using JSAnalyse.Core;
 
 namespace JSAnalyse.ConsoleApp
@@ -59,12 +60,12 @@ namespace JSAnalyse.ConsoleApp
                     path = ".";
                 }
 
-                // Matches from several arguments are appended without removing duplicates, so
-                // overlapping patterns check a file more than once.
+                // Matches from several arguments are appended; a file matched again is dropped
+                // below, so each file is checked once, in the order first found.
                 allFiles.AddRange(Directory.GetFiles(path, search));
             }
 
-            return allFiles;
+            return allFiles.Distinct();
         }
     }
 }

@@ -1,0 +1,5 @@
+function start() {
+    var local = Util.format("x");
+    new Helper();
+    if (Config.debug) { log(local); }
+}

@@ -1,0 +1,3 @@
+function log(text) {
+    console.log(text);
+}

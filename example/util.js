@@ -1,0 +1,4 @@
+var Util = {};
+Util.format = function (text) { return text.trim(); };
+function Helper() {}
+window.Config = { debug: false };
