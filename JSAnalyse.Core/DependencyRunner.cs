@@ -129,17 +129,17 @@ namespace JSAnalyse.Core
         /// <summary>
         /// The location objects are passed on as references, not copied.
         /// </summary>
-        private static AnalyserInput ConvertToAnalyserInput(ParserResult parserResults)
+        private static AnalyserInput ConvertToAnalyserInput(ParserResult parserResult)
         {
-            var result = new AnalyserInput(parserResults.SourceFile);
+            var result = new AnalyserInput(parserResult.SourceFile);
 
-            foreach (var item in parserResults.CallDependencies)
+            foreach (var item in parserResult.CallDependencies)
             {
                 DeclarationInfo declarationInfo = item;
                 result.CallDependencies.Add(new CallDependencyInfo(declarationInfo.Identifier, declarationInfo.MemberSourceLocation));
             }
 
-            foreach (var item in parserResults.Declarations)
+            foreach (var item in parserResult.Declarations)
             {
                 DeclarationInfo declarationInfo = item;
                 result.Declarations.Add(new CallDependencyInfo(declarationInfo.Identifier, declarationInfo.MemberSourceLocation));

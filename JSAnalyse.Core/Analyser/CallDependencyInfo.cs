@@ -8,9 +8,9 @@ namespace JSAnalyse.Core.Analyser
     /// </summary>
     internal class CallDependencyInfo
     {
-        public CallDependencyInfo(IdentifierInfo identfier, SourceLocation sourceLocation)
+        public CallDependencyInfo(IdentifierInfo identifier, SourceLocation sourceLocation)
         {
-            Identifier = identfier;
+            Identifier = identifier;
             MemberSourceLocation = sourceLocation;
         }
 

@@ -24,10 +24,10 @@ namespace JSAnalyse.Core.Analyser
         /// <summary>
         /// Adds the other result's entries after this one's, which keeps them in call order.
         /// </summary>
-        public void AppendResult(DependencyAnalysisResult searchDependencies)
+        public void AppendResult(DependencyAnalysisResult otherResult)
         {
-            AppendListData(FileDependencies, searchDependencies.FileDependencies);
-            AppendListData(WrongFileDependencies, searchDependencies.WrongFileDependencies);
+            AppendListData(FileDependencies, otherResult.FileDependencies);
+            AppendListData(WrongFileDependencies, otherResult.WrongFileDependencies);
         }
 
         private void AppendListData<T>(List<T> targetListProperty, IEnumerable<T> listToAppend)
