@@ -42,14 +42,12 @@ namespace JSAnalyse.Core
             var result = new List<DependencyRunnerResult>();
             List<ParserResult> parserResults = ParseAllJavascriptFiles();
             List<AnalyserInput> analyserInputs = ConvertToAnalyserInput(parserResults);
-            DependencyAnalyser dependencyAnalyser;
-            DependencyAnalysisResult dependencyAnalyserResult;
             foreach (var item in analyserInputs)
             {
                 // Each file is compared with every other file but never with itself, so calls into
                 // its own declarations are never reported.
-                dependencyAnalyser = new DependencyAnalyser(_allowedDependencies, item, analyserInputs.Where(i => i != item).ToList());
-                dependencyAnalyserResult = dependencyAnalyser.Analyse();
+                var dependencyAnalyser = new DependencyAnalyser(_allowedDependencies, item, analyserInputs.Where(i => i != item).ToList());
+                var dependencyAnalyserResult = dependencyAnalyser.Analyse();
                 result.Add(CreateDependencyRunnerResult(item.SourceFile, dependencyAnalyserResult.WrongFileDependencies));
             }
 
@@ -65,17 +63,14 @@ namespace JSAnalyse.Core
                 WrongFileDependencies = wrongFileDependencies
             };
 
-            JavascriptFileInfo fileInfo;
-            string lineValue;
             foreach (var item in dependencyRunnerResult.WrongFileDependencies)
             {
                 // The text comes from the calling file because the location is that of the call.
                 // Files match by exact path; if none matches, SourceLine stays unset.
-                fileInfo = _javascriptFiles.FirstOrDefault(i => i.File == sourceFile);
+                var fileInfo = _javascriptFiles.FirstOrDefault(i => i.File == sourceFile);
                 if (fileInfo != null)
                 {
-                    lineValue = ReadLineFromString(fileInfo.FileContent, item.DependencySourceLocation.Line);
-                    item.DependencySourceLocation.SourceLine = lineValue;
+                    item.DependencySourceLocation.SourceLine = ReadLineFromString(fileInfo.FileContent, item.DependencySourceLocation.Line);
                 }
             }
 
@@ -110,10 +105,7 @@ namespace JSAnalyse.Core
         {
             // A new parser per file gives each file its own visitor, so one file's findings don't
             // carry into the next.
-            return _javascriptFiles
-                .Select(file => new { file, parser = new JavascriptParser() })
-                .Select(item => item.parser.Parse(item.file))
-                .ToList();
+            return _javascriptFiles.Select(file => new JavascriptParser().Parse(file)).ToList();
         }
 
         private static List<JavascriptFileInfo> ConvertToJavascriptFileInfo(IEnumerable<string> javascriptFiles)
@@ -135,14 +127,12 @@ namespace JSAnalyse.Core
 
             foreach (var item in parserResult.CallDependencies)
             {
-                DeclarationInfo declarationInfo = item;
-                result.CallDependencies.Add(new CallDependencyInfo(declarationInfo.Identifier, declarationInfo.MemberSourceLocation));
+                result.CallDependencies.Add(new CallDependencyInfo(item.Identifier, item.MemberSourceLocation));
             }
 
             foreach (var item in parserResult.Declarations)
             {
-                DeclarationInfo declarationInfo = item;
-                result.Declarations.Add(new CallDependencyInfo(declarationInfo.Identifier, declarationInfo.MemberSourceLocation));
+                result.Declarations.Add(new CallDependencyInfo(item.Identifier, item.MemberSourceLocation));
             }
 
             return result;

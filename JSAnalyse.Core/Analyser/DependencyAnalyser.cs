@@ -43,9 +43,7 @@ namespace JSAnalyse.Core.Analyser
 
             foreach (var dependentFile in _possibleDependentFiles)
             {
-                var hasDependencies = HasDependencies(callDependency, dependentFile);
-
-                if (hasDependencies)
+                if (HasDependencies(callDependency, dependentFile))
                 {
                     var dependency = new DependencyInfo(dependentFile.SourceFile, callDependency.MemberSourceLocation.Line, callDependency.MemberSourceLocation.Character);
                     result.FileDependencies.Add(dependency);

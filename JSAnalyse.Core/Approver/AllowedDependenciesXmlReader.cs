@@ -23,7 +23,7 @@ namespace JSAnalyse.Core.Approver
 
             // Both names match by case-insensitive suffix, so name="util.js" accepts
             // "lib/Util.js". A file with no matching entry allows no links.
-            bool isAllowed = xDoc.Descendants("file").Where(
+            return xDoc.Descendants("file").Where(
                 item =>
                 {
                     XAttribute attribute = item.Attribute("name");
@@ -31,8 +31,6 @@ namespace JSAnalyse.Core.Approver
                 })
                 .Descendants()
                 .Any(item => !string.IsNullOrEmpty(item.Value) && dependencyFile.EndsWith(item.Value, StringComparison.InvariantCultureIgnoreCase));
-
-            return isAllowed; ;
         }
     }
 }
